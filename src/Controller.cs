@@ -1,0 +1,87 @@
+using UnityEngine;
+using UnityEngine.InputSystem;
+
+public class Controller : MonoBehaviour
+{
+    internal PlayerInput _playerInput;
+    Vector3 moveDirection = Vector3.zero;
+    [SerializeField] internal Rigidbody _rb;
+    Animator _animator;
+    internal Transform _cameraTransform;
+
+    Vector2 _currentMovementInput;
+    Vector3 _currentMovement;
+    bool _movementPressed;
+
+    [SerializeField] float _moveSpeed;
+    [SerializeField] float _rotationSpeed;
+
+    void Awake()
+    {
+        _playerInput = GetComponent<PlayerInput>();
+        _cameraTransform = Camera.main.transform;
+        _animator = GetComponentInChildren<Animator>();
+
+        var _move = _playerInput.actions["Move"];
+
+        _move.started += OnMovementInput;
+        _move.performed += OnMovementInput;
+        _move.canceled += OnMovementInput;
+    }
+    private void Update()
+    {
+        HandleAnimations();
+    }
+    private void FixedUpdate()
+    {
+        // Movement is taken relative to the camera. Flattening y keeps a tilted camera from
+        // pushing the body into or off the floor.
+        moveDirection = _cameraTransform.right * _currentMovement.x + _cameraTransform.forward * _currentMovement.z;
+        moveDirection.y = 0;
+        _rb.MovePosition(transform.position + _moveSpeed * Time.fixedDeltaTime * moveDirection);
+    }
+    void OnEnable()
+    {
+        _playerInput.actions.Enable();
+    }
+    void OnDisable()
+    {
+        _playerInput.actions.Disable();
+    }
+
+    private void LateUpdate()
+    {
+        HandleRotation();
+    }
+
+    void OnMovementInput(InputAction.CallbackContext context)
+    {
+        // Normalizing keeps diagonal input as fast as straight input, so (1,1) becomes about
+        // (0.71,0.71).
+        _currentMovementInput = context.ReadValue<Vector2>().normalized;
+        _currentMovement.x = _currentMovementInput.x;
+        _currentMovement.y = 0;
+        _currentMovement.z = _currentMovementInput.y;
+        // Rotation runs only while input is held, so LookRotation never gets a zero vector.
+        _movementPressed = _currentMovementInput != Vector2.zero;
+    }
+
+    void HandleRotation()
+    {
+        if (_movementPressed)
+        {
+            Quaternion targetRotation = Quaternion.LookRotation(moveDirection);
+
+            // _rotationSpeed is a per-frame limit in degrees, so the turn rate depends on frame
+            // rate.
+            _rb.MoveRotation(Quaternion.RotateTowards(transform.rotation, targetRotation, _rotationSpeed));
+        }
+    }
+    void HandleAnimations()
+    {
+        var _velocity = _currentMovementInput.magnitude * _moveSpeed;
+        _animator.SetFloat("_move", _velocity);
+        // The ratio is 0 to 1, so playback speed stays between 0.9 and 1.
+        _animator.speed = Mathf.Lerp(1, _velocity / _moveSpeed, 0.1f);
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.InputSystem;
+
+public class Gravity : MonoBehaviour
+{
+    Controller _controller;
+    InputAction _forwardAction;
+    InputAction _backwardAction;
+    InputAction _leftAction;
+    InputAction _rightAction;
+    InputAction _enter;
+    [SerializeField] private Transform _map;
+    void Awake()
+    {
+        _controller = GetComponent<Controller>();
+    }
+    void Start()
+    {
+        // This runs in Start, not Awake, because Controller sets _playerInput in its own Awake.
+        _forwardAction = _controller._playerInput.actions["Forward"];
+        _forwardAction.performed += Forward;
+
+        _backwardAction = _controller._playerInput.actions["Backward"];
+        _backwardAction.performed += Backward;
+
+        _leftAction = _controller._playerInput.actions["Left"];
+        _leftAction.performed += Left;
+
+        _rightAction = _controller._playerInput.actions["Right"];
+        _rightAction.performed += Right;
+
+        _enter = _controller._playerInput.actions["Enter"];
+    }
+
+    /// <summary>
+    /// Gravity stays off for the 0.75 s tween so the body does not fall while the level turns. It
+    /// is restored only on completion.
+    /// </summary>
+    void RotateMap(Vector3 rotationEuler, Action onComplete = null)
+    {
+        _controller._rb.useGravity = false;
+        // Multiplying on the right applies the turn in the map's own local axes, stacked on its
+        // current rotation.
+        Quaternion targetRotation = _map.localRotation * Quaternion.Euler(rotationEuler);
+        _map.DOLocalRotateQuaternion(targetRotation, 0.75f).OnComplete(() =>
+        {
+            _controller._rb.useGravity = true;
+            onComplete?.Invoke();
+        });
+    }
+
+    void Forward(InputAction.CallbackContext context)
+    {
+        RotateMap(new Vector3(90f, 0f, 0f));
+    }
+
+    void Backward(InputAction.CallbackContext context)
+    {
+        RotateMap(new Vector3(-90f, 0f, 0f));
+    }
+
+    void Left(InputAction.CallbackContext context)
+    {
+        RotateMap(new Vector3(0f, 0f, 90f));
+    }
+
+    void Right(InputAction.CallbackContext context)
+    {
+        RotateMap(new Vector3(0f, 0f, -90f));
+    }
+}
