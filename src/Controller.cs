@@ -72,9 +72,8 @@ public class Controller : MonoBehaviour
         {
             Quaternion targetRotation = Quaternion.LookRotation(moveDirection);
 
-            // _rotationSpeed is a per-frame limit in degrees, so the turn rate depends on frame
-            // rate.
-            _rb.MoveRotation(Quaternion.RotateTowards(transform.rotation, targetRotation, _rotationSpeed));
+            // _rotationSpeed is in degrees a second; this runs once a frame.
+            _rb.MoveRotation(Quaternion.RotateTowards(transform.rotation, targetRotation, _rotationSpeed * Time.deltaTime));
         }
     }
     void HandleAnimations()

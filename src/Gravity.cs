@@ -41,9 +41,9 @@ public class Gravity : MonoBehaviour
     void RotateMap(Vector3 rotationEuler, Action onComplete = null)
     {
         _controller._rb.useGravity = false;
-        // Multiplying on the right applies the turn in the map's own local axes, stacked on its
-        // current rotation.
-        Quaternion targetRotation = _map.localRotation * Quaternion.Euler(rotationEuler);
+        // Multiplying on the left turns the map about the world's axes, so each turn brings another
+        // face down.
+        Quaternion targetRotation = Quaternion.Euler(rotationEuler) * _map.localRotation;
         _map.DOLocalRotateQuaternion(targetRotation, 0.75f).OnComplete(() =>
         {
             _controller._rb.useGravity = true;
