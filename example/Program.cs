@@ -1,4 +1,4 @@
-// The start: plays the engine's part, as the README says.
+// The start: plays the engine's part.
 using System;
 using System.IO;
 using System.Reflection;
@@ -17,7 +17,7 @@ static class Program
         new GameObject().AddComponent<Camera>().transform.rotation = Quaternion.Euler(new Vector3(30, 0, 0));
         var player = new GameObject();
         var input = player.AddComponent<PlayerInput>();
-        input.actions = InputActionAsset.FromJson(File.ReadAllText(AppContext.BaseDirectory + "src/Controls.inputactions"));
+        input.actions = InputActionAsset.FromJson(File.ReadAllText("src/Controls.inputactions"));
         var animator = player.AddComponent<Animator>();
         var rb = player.AddComponent<Rigidbody>();
         var controller = player.AddComponent<Controller>();

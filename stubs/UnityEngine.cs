@@ -88,7 +88,7 @@ public static class Time
 public static class Mathf
 {
     public static int FloorToInt(float f) => (int)MathF.Floor(f);
-    public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
+    public static float Lerp(float a, float b, float t) => a + (b - a) * t;
 }
 
 public record struct Vector2(float x, float y)
