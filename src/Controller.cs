@@ -28,6 +28,13 @@ public class Controller : MonoBehaviour
         _move.performed += OnMovementInput;
         _move.canceled += OnMovementInput;
     }
+    void OnDestroy()
+    {
+        var _move = _playerInput.actions["Move"];
+        _move.started -= OnMovementInput;
+        _move.performed -= OnMovementInput;
+        _move.canceled -= OnMovementInput;
+    }
     private void Update()
     {
         HandleAnimations();
@@ -62,13 +69,13 @@ public class Controller : MonoBehaviour
         _currentMovement.x = _currentMovementInput.x;
         _currentMovement.y = 0;
         _currentMovement.z = _currentMovementInput.y;
-        // Rotation runs only while input is held, so LookRotation never gets a zero vector.
+        // Rotation runs only while input is held.
         _movementPressed = _currentMovementInput != Vector2.zero;
     }
 
     void HandleRotation()
     {
-        if (_movementPressed)
+        if (_movementPressed && moveDirection != Vector3.zero)
         {
             Quaternion targetRotation = Quaternion.LookRotation(moveDirection);
 

@@ -33,13 +33,21 @@ public class Gravity : MonoBehaviour
 
         _enter = _controller._playerInput.actions["Enter"];
     }
+    void OnDestroy()
+    {
+        _forwardAction.performed -= Forward;
+        _backwardAction.performed -= Backward;
+        _leftAction.performed -= Left;
+        _rightAction.performed -= Right;
+    }
 
     /// <summary>
     /// Gravity stays off for the 0.75 s tween so the body does not fall while the level turns. It
-    /// is restored only on completion.
+    /// is restored only on completion; a turn asked meanwhile is dropped.
     /// </summary>
     void RotateMap(Vector3 rotationEuler, Action onComplete = null)
     {
+        if (!_controller._rb.useGravity) return;
         _controller._rb.useGravity = false;
         // Multiplying on the left turns the map about the world's axes, so each turn brings another
         // face down.
