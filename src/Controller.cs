@@ -22,18 +22,18 @@ public class Controller : MonoBehaviour
         _cameraTransform = Camera.main.transform;
         _animator = GetComponentInChildren<Animator>();
 
-        var _move = _playerInput.actions["Move"];
+        var move = _playerInput.actions["Move"];
 
-        _move.started += OnMovementInput;
-        _move.performed += OnMovementInput;
-        _move.canceled += OnMovementInput;
+        move.started += OnMovementInput;
+        move.performed += OnMovementInput;
+        move.canceled += OnMovementInput;
     }
     void OnDestroy()
     {
-        var _move = _playerInput.actions["Move"];
-        _move.started -= OnMovementInput;
-        _move.performed -= OnMovementInput;
-        _move.canceled -= OnMovementInput;
+        var move = _playerInput.actions["Move"];
+        move.started -= OnMovementInput;
+        move.performed -= OnMovementInput;
+        move.canceled -= OnMovementInput;
     }
     private void Update()
     {
@@ -85,9 +85,9 @@ public class Controller : MonoBehaviour
     }
     void HandleAnimations()
     {
-        var _velocity = _currentMovementInput.magnitude * _moveSpeed;
-        _animator.SetFloat("_move", _velocity);
+        var velocity = _currentMovementInput.magnitude * _moveSpeed;
+        _animator.SetFloat("_move", velocity);
         // The ratio is 0 to 1, so playback speed stays between 0.9 and 1.
-        _animator.speed = Mathf.Lerp(1, _velocity / _moveSpeed, 0.1f);
+        _animator.speed = Mathf.Lerp(1, velocity / _moveSpeed, 0.1f);
     }
 }
