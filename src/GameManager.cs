@@ -37,6 +37,6 @@ public class GameManager : MonoBehaviour
         timeToDisplay += 1;
         int minutes = Mathf.FloorToInt(timeToDisplay / 60f);
         int seconds = Mathf.FloorToInt(timeToDisplay % 60f);
-        _timeText.text = string.Format("{00:00}:{1:00}", minutes, seconds);
+        _timeText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
     }
 }
